@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Detaches the first active MeshRenderer object in the scene, hides it, and deletes this object.
+/// </summary>
+[ExecuteInEditMode]
+public class Extract_Child : MonoBehaviour
+{
+    void Update()
+    {
+        GameObject Obj = FindObjectOfType<MeshRenderer>().gameObject;
+
+        Obj.transform.SetParent(null);
+        Obj.SetActive(false);
+
+        if (Obj)
+        {
+            DestroyImmediate(gameObject);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// The type argument is accepted but never stored.
+/// </summary>
+public sealed class MonoPInvokeCallbackAttribute : Attribute
+{
+    public MonoPInvokeCallbackAttribute(Type type)
+    {
+    }
+}

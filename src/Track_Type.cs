@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Track_Type : MonoBehaviour
+{
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}
