@@ -11,8 +11,8 @@ public class Blocking_Prevention : MonoBehaviour {
 	void OnTriggerEnter (Collider C) {
         if (IsActive)
         {
-            // Only objects carrying both a Renderer and an IsBlocking component fade.
-            if (C.gameObject.GetComponent<Renderer>() && C.gameObject.GetComponent<IsBlocking>())
+            // Only objects carrying both a Renderer and a Block_Data component fade.
+            if (C.gameObject.GetComponent<Renderer>() && C.gameObject.GetComponent<Block_Data>())
             {
                 // .materials gives this renderer its own copies, so other objects sharing a
                 // material keep their look.
@@ -35,7 +35,7 @@ public class Blocking_Prevention : MonoBehaviour {
     {
         if (IsActive)
         {
-            if (C.gameObject.GetComponent<Renderer>() && C.gameObject.GetComponent<IsBlocking>())
+            if (C.gameObject.GetComponent<Renderer>() && C.gameObject.GetComponent<Block_Data>())
             {
                 Material[] temp = C.gameObject.GetComponent<Renderer>().materials;
                 foreach (Material m in temp)

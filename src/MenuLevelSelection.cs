@@ -41,9 +41,9 @@ public class MenuLevelSelection : Menu {
         
         int x = (int)(relWidth*2.85f);
         int y = (int)relHeight*1;
-        // The saved value is the last level cleared, so one more is unlocked; with nothing saved,
+        // Levels_Played is the last level cleared, so one more is unlocked; with nothing saved,
         // GetInt gives 0 and only level 1 is open.
-        int cL = PlayerPrefs.GetInt("level")+1;
+        int cL = PlayerPrefs.GetInt("Levels_Played")+1;
         
         // The last page shows only up to levels; with 25 levels and 10 per page, page 2 reads
         // "Levels 21 - 25".

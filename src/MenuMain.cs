@@ -37,6 +37,13 @@ public class MenuMain : Menu {
             Destroy(this);
             gameObject.AddComponent<MenuSelection>();
         }
+
+        // Set by the store scene's Play button: opens level selection at once.
+        if(Store_Script.Level_Request) {
+            Store_Script.Level_Request = false;
+            Destroy(this);
+            gameObject.AddComponent<MenuLevelSelection>();
+        }
     }
     
     override public void OnGUI () {
