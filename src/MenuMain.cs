@@ -78,6 +78,15 @@ public class MenuMain : Menu {
             // Quit
             r = new Rect( 10, Screen.height-buttonHeight-10, buttonWidth, buttonHeight);
             QuitButton(r);
+
+            // Credits: opens the credits view below, which hides the cross-promotion until Back.
+            r = new Rect(10, 10, buttonWidth, buttonHeight);
+            GUI.DrawTexture (r, button);
+            DrawOutline(r, "Credits");
+            if (GUI.Button (r, "Credits")) {
+                showCredit = true;
+                crossPromo.hide = true;
+            }
             DrawFreeGame (new Rect (relWidth * 0.5f, relHeight * 4.5f, relWidth * 2, relWidth*2.05f));
         } else { //SHOWING CREDIT
             Rect r = new Rect(relWidth*2, relHeight*1, relWidth*6, relWidth*4.19f);
