@@ -12,6 +12,5 @@ public abstract class EngineTest
         Host.Reset();
         Ad.interstitial = null;
         Store_Script.Level_Request = false;
-        Utility.instance = null;
     }
 }

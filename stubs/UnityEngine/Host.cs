@@ -38,6 +38,12 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            // Everything made so far is gone, as at the end of a run.
+            foreach (GameObject g in objects)
+            {
+                g.destroyed = true;
+                g.components.ForEach(c => c.destroyed = true);
+            }
             objects.Clear();
             invokes.Clear();
             doomed.Clear();
@@ -58,7 +64,10 @@ namespace UnityEngine
             Screen.sleepTimeout = 0;
             Application.platform = RuntimePlatform.Android;
             Application.loadedLevel = 0;
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid());
+            // Saved prefs go to a folder of this process's own and start empty.
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "unity-stand-in-" + Environment.ProcessId);
+            string saved = Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
+            if (File.Exists(saved)) File.Delete(saved);
             PlayerPrefs.values = new Dictionary<string, object>();
             Random.source = new System.Random(1);
         }
