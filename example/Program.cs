@@ -36,7 +36,7 @@ static class Program
                     frames = 0;
                     break;
                 case "click":
-                    if (!Host.Click(arg) && !ClickNamed(arg)) Console.WriteLine("error: no GUI button " + arg);
+                    if (!Host.Click(arg)) Console.WriteLine("error: no GUI button " + arg);
                     break;
                 case "clickat":
                     Host.Click(F(a[0]), F(a[1]));
@@ -80,13 +80,6 @@ static class Program
     {
         Drawn face = Host.Drawn.LastOrDefault(d => d.Kind == "label" && d.Rect.Equals(b.Rect)) ?? Host.Drawn.LastOrDefault(d => d.Kind == "texture" && d.Rect.Equals(b.Rect));
         return b.Text != "" ? b.Text : face?.Text ?? "";
-    }
-
-    static bool ClickNamed(string text)
-    {
-        Drawn b = Host.Drawn.FirstOrDefault(d => d.Kind == "button" && Name(d) == text);
-        if (b != null) Host.Click(b.Rect.x + b.Rect.width / 2, b.Rect.y + b.Rect.height / 2);
-        return b != null;
     }
 
     static void Show()

@@ -29,10 +29,7 @@ public class SceneTests : EngineTest, System.IDisposable
 
     static void Key(KeyCode k) { H.Press(k); H.Frames(2); }
 
-    // An OnGUI button by its text, or by the label or texture drawn on its rect.
-    static Drawn Btn(string t) => H.Drawn.Last(d => d.Kind == "button" && (d.Text == t || H.Drawn.Any(x => x.Text == t && x.Rect.Equals(d.Rect))));
-
-    static void Tap(string t) { var r = Btn(t).Rect; H.Click(r.x + r.width / 2, r.y + r.height / 2); H.Frames(2); }
+    static void Tap(string t) { Assert.True(H.Click(t), t); H.Frames(2); }
 
     static bool Shows(string t) => H.Drawn.Any(d => d.Text == t);
 
@@ -99,12 +96,12 @@ public class SceneTests : EngineTest, System.IDisposable
         Load("MainMenu");
         Tap("Store");
         Assert.Equal("Selector", Camera.main.GetComponent<SmoothFollow>().target.name);
-        Assert.True(Shows("Credits: 150") && Shows("Classic") && !Btn("Selected").Enabled);
+        Assert.True(Shows("Credits: 150") && Shows("Classic") && !H.Button("Selected").Enabled);
         Tap("RightButton");
         Tap("Unlock: 100");
         Assert.Equal((50, 1), (PlayerPrefs.GetInt("Credits"), PlayerPrefs.GetInt("SelectionObject1")));
         Tap("Select");
-        Assert.True(Shows("Credits: 50") && Shows("Stripes") && !Btn("Selected").Enabled);
+        Assert.True(Shows("Credits: 50") && Shows("Stripes") && !H.Button("Selected").Enabled);
         Assert.Equal("Stripes", Utility.instance.selectedObject.name);
         Tap("Main Menu");
         Assert.True(Shows("Quit"));
@@ -120,13 +117,13 @@ public class SceneTests : EngineTest, System.IDisposable
         Load("MainMenu");
         Tap("Store");
         Tap("LeftButton");
-        Assert.False(Btn("Unlock: 500").Enabled);
+        Assert.False(H.Button("Unlock: 500").Enabled);
         Tap("Unlock: 500");
         Assert.True(Shows("Gold") && Shows("Credits: 499") && PlayerPrefs.GetInt("SelectionObject3") == 0);
         Tap("RightButton");
         Assert.True(Shows("Classic"));
         Tap("RightButton");
-        Assert.True(Btn("Unlock: 100").Enabled);
+        Assert.True(H.Button("Unlock: 100").Enabled);
     }
 
     [Fact] // job 4
@@ -135,7 +132,7 @@ public class SceneTests : EngineTest, System.IDisposable
         PlayerPrefs.SetInt("Levels_Played", 2);
         Load("MainMenu");
         Tap("Play");
-        Assert.True(Btn("3").Enabled && !Btn("4").Enabled);
+        Assert.True(H.Button("3").Enabled && !H.Button("4").Enabled);
         Tap("Store");
         Assert.True(Shows("Ball Skin Store"));
         Tap("Play");
@@ -158,7 +155,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Tap("RightButton");
         Assert.True(Shows("Levels 1 - 10"));
         Tap("RightButton");
-        Assert.True(Btn("13").Enabled && !Btn("14").Enabled);
+        Assert.True(H.Button("13").Enabled && !H.Button("14").Enabled);
         Tap("14");
         Assert.Equal(1, Application.loadedLevel);
     }

@@ -87,6 +87,8 @@ namespace UnityEngine
     public class Texture2D : Texture { }
 
     public class Sprite : Object { }
+
+    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 }
 
 namespace UnityEngine.UI
@@ -101,9 +103,4 @@ namespace UnityEngine.UI
         public string text = "";
         public Color color = Color.white;
     }
-}
-
-namespace UnityEngine
-{
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 }

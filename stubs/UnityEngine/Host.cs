@@ -66,8 +66,7 @@ namespace UnityEngine
             Application.loadedLevel = 0;
             // Saved prefs go to a folder of this process's own and start empty.
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "unity-stand-in-" + Environment.ProcessId);
-            string saved = Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
-            if (File.Exists(saved)) File.Delete(saved);
+            if (File.Exists(PlayerPrefs.File)) File.Delete(PlayerPrefs.File);
             PlayerPrefs.values = new Dictionary<string, object>();
             Random.source = new System.Random(1);
         }
@@ -101,10 +100,16 @@ namespace UnityEngine
         /// <summary>Clicks at a GUI point (origin top left) in the next GUI pass.</summary>
         public static void Click(float x, float y) { click = new Vector2(x, y); }
 
-        /// <summary>Clicks the middle of the last drawn button, or else texture, of this text or texture name.</summary>
+        /// <summary>The last drawn button of this text, or with a label or texture of this text on its rect.</summary>
+        public static Drawn Button(string text)
+        {
+            return Drawn.LastOrDefault(d => d.Kind == "button" && (d.Text == text || Drawn.Any(x => x.Text == text && x.Rect.Equals(d.Rect))));
+        }
+
+        /// <summary>Clicks the middle of that button in the next GUI pass.</summary>
         public static bool Click(string text)
         {
-            Drawn d = Drawn.FirstOrDefault(x => x.Kind == "button" && x.Text == text) ?? Drawn.FirstOrDefault(x => x.Kind == "texture" && x.Text == text);
+            Drawn d = Button(text);
             if (d == null) return false;
             Click(d.Rect.x + d.Rect.width / 2, d.Rect.y + d.Rect.height / 2);
             return true;
@@ -307,7 +312,7 @@ namespace UnityEngine
     {
         internal static Dictionary<string, object> values;
 
-        static string File { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
+        internal static string File { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
 
         // The saved file is read back on first use, so values survive a restart.
         static Dictionary<string, object> Values
