@@ -25,28 +25,23 @@ public class Spline : MonoBehaviour
         float step = 1f / samples;
         float best = 0;
         float bestDist = float.MaxValue;
-        for (int i = 0; i <= samples; i++)
+        void Try(float t)
         {
-            float d = Vector3.Distance(point, Position(p, i * step));
+            float d = Vector3.Distance(point, Position(p, t));
             if (d < bestDist)
             {
                 bestDist = d;
-                best = i * step;
+                best = t;
             }
         }
+        for (int i = 0; i <= samples; i++)
+            Try(i * step);
         for (int i = 0; i < iterations; i++)
         {
             step *= 0.5f;
             float centre = best;
-            foreach (float t in new[] { Mathf.Clamp01(centre - step), Mathf.Clamp01(centre + step) })
-            {
-                float d = Vector3.Distance(point, Position(p, t));
-                if (d < bestDist)
-                {
-                    bestDist = d;
-                    best = t;
-                }
-            }
+            Try(Mathf.Clamp01(centre - step));
+            Try(Mathf.Clamp01(centre + step));
         }
         return Position(p, best) - point;
     }
