@@ -14,6 +14,12 @@ public class Input_Control : MonoBehaviour {
 
 	void Update () {
 
+		// Aiming and shooting only while in play: pause, the walkthrough and the end panels hide
+		// the in-game UI.
+		if (!GetComponent<UI_Manager> ().Panel_In_Game_UI.activeSelf) {
+			return;
+		}
+
 		if (Input.GetMouseButtonDown (0)) {
 			Last_Mouse_X = Input.mousePosition.x;
 		}
@@ -42,6 +48,13 @@ public class Input_Control : MonoBehaviour {
 			Ball.GetComponent<Rigidbody> ().AddForce (GameObject.FindWithTag ("Ball_Follow").transform.forward * Shot_Power);
 			Required_hits++;
 			UM.Shots_Left--;
+
+			// The first shot shows the control has been learnt: the power bar hint stops.
+			if (PlayerPrefs.GetInt ("Instructions_Shown", 0) == 0) {
+				PlayerPrefs.SetInt ("Instructions_Shown", 1);
+				PlayerPrefs.Save ();
+				GetComponent<Camera_Animation> ().PowerBar.SetActive (false);
+			}
 
 			// The last shot gets 3 s to roll home before the level counts as failed.
 			if (UM.Shots_Left == 0) {

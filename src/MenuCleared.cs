@@ -32,8 +32,8 @@ public class MenuCleared : Menu {
         GUI.DrawTexture (r, button);
         this.DrawOutline(r, "Next");
         if (GUI.Button (r, "Next")) {
-            // Levels follow each other in the build order.
-            util.LoadLevel(Application.loadedLevel + 1);
+            // Every level scene shows the track of "Selected_Level", so Next goes one track on.
+            util.LoadLevelInSelection("Level " + (PlayerPrefs.GetInt("Selected_Level", 1) + 1));
         }
 
         //retry

@@ -81,9 +81,9 @@ public class MenuMain : Menu {
 
             // Credits: opens the credits view below, which hides the cross-promotion until Back.
             r = new Rect(10, 10, buttonWidth, buttonHeight);
-            GUI.DrawTexture (r, button);
-            DrawOutline(r, "Credits");
-            if (GUI.Button (r, "Credits")) {
+            GUI.DrawTexture (r, credit);
+            // The empty-text button covers the icon, so the texture acts as the button face.
+            if (GUI.Button (r, "")) {
                 showCredit = true;
                 crossPromo.hide = true;
             }

@@ -83,7 +83,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Tap("Store");
         Assert.True(Shows("Ball Skin Store"));
         Tap("Main Menu");
-        Tap("Credits");
+        Tap("Credit");
         Assert.True(Shows("Music by:") && CrossPromoOldGUI.instance.hide);
         Tap("Back");
         Assert.True(Shows("Play") && !Shows("Music by:"));
@@ -239,7 +239,14 @@ public class SceneTests : EngineTest, System.IDisposable
     {
         Play(1);
         var ic = One<Input_Control>();
+        var bar = One<Camera_Animation>().PowerBar;
+        Assert.True(bar.activeSelf);
+        Press("Pause");
+        Shoot(40); // paused: no aim, no shot
+        Press("Resume");
+        Assert.Equal((3, 0), (UM.Shots_Left, PlayerPrefs.GetInt("Instructions_Shown")));
         Shoot(40);
+        Assert.True(!bar.activeSelf && PlayerPrefs.GetInt("Instructions_Shown") == 1);
         Assert.Equal(20, GameObject.FindWithTag("Ball_Follow").transform.eulerAngles.y, 3);
         Near(new Vector3(0, 0.6f, 0), ic.Last_Position);
         var v = GameObject.FindWithTag("ball").GetComponent<Rigidbody>().velocity;

@@ -166,11 +166,18 @@ public class ScriptTests : EngineTest
     [Fact]
     public void MenuCleared_Next_and_MenuGameOver_Retry_More_Games_and_Store()
     {
-        Host.Scenes.Add(("Level 1", () => { Gui(); Add<MenuCleared>("Menu"); }));
-        Host.Scenes.Add(("Level 2", () => { Gui(); Add<MenuGameOver>("Menu"); }));
-        Host.Scenes.Add(("MainMenu", Gui));
+        Scenes.Register(); // the example's level scene shows the track of "Selected_Level"
+        var level = Host.Scenes.Find(s => s.name == "Level 2").build;
+        Host.Scenes.InsertRange(0, new (string, System.Action)[] {
+            ("Level 1", () => { Gui(); Add<MenuCleared>("Menu"); }), ("Level 2", () => { level(); Add<MenuGameOver>("Menu"); }), ("MainMenu", Gui) });
+        PlayerPrefs.SetInt("Selected_Level", 1);
         Build(Host.Scenes[0].build);
-        foreach (string b in new[] { "Next", "Retry", "More Games", "Store" }) { Frames(2); Assert.True(Click(b), b); }
+        foreach (string b in new[] { "Next", "Retry", "More Games", "Store" })
+        {
+            Frames(2);
+            if (b == "Retry") Assert.True(PlayerPrefs.GetInt("Selected_Level") == 2 && GameObject.Find("Track 2"));
+            Assert.True(Click(b), b);
+        }
         Frames(1);
         Assert.Equal(new[] { "Level 2", "Level 2", "MainMenu" }, Log.Where(l => l.StartsWith("Scene")).Select(l => l.Substring(14)));
         Assert.Contains(Log, l => l.StartsWith("OpenURL"));
