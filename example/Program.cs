@@ -27,7 +27,6 @@ static class Program
             Console.WriteLine("> " + line);
             string[] w = line.Split(' ', 2);
             string arg = w.Length > 1 ? w[1] : "";
-            string[] a = arg.Split(' ');
             int frames = 2;
             switch (w[0])
             {
@@ -37,9 +36,6 @@ static class Program
                     break;
                 case "click":
                     if (!Host.Click(arg)) Console.WriteLine("error: no GUI button " + arg);
-                    break;
-                case "clickat":
-                    Host.Click(F(a[0]), F(a[1]));
                     break;
                 case "key":
                     if (Enum.TryParse(arg, out KeyCode key)) Host.Press(key);
@@ -61,9 +57,6 @@ static class Program
                     }
                     Host.Mouse(false, x + dx, y);
                     frames = 10;
-                    break;
-                case "touch":
-                    Input.touches = arg == "none" ? new Touch[0] : new[] { new Touch { position = new Vector2(F(a[0]), F(a[1])) } };
                     break;
                 default:
                     Console.WriteLine("error: unknown command " + w[0]);

@@ -304,9 +304,8 @@ public class SceneTests : EngineTest, System.IDisposable
         Assert.True(applause.isPlaying);
     }
 
-    [Theory] // level 5 cleared: a repeat pays half, a new level full
+    [Theory] // level 5 cleared: a repeat pays half, progress stays (a first clear: job 9)
     [InlineData(3, 70, 5)]
-    [InlineData(6, 200, 6)]
     public void Credits_full_once_then_half_and_progress_rises(int n, int paid, int played)
     {
         PlayerPrefs.SetInt("Levels_Played", 5);

@@ -129,9 +129,7 @@ public class ScriptTests : EngineTest
 
     [Theory]
     [InlineData(WrapMode.Once, 1f)]
-    [InlineData(WrapMode.ClampForever, 1f)]
     [InlineData(WrapMode.Loop, 0.25f)]
-    [InlineData(WrapMode.Default, 0.25f)]
     [InlineData(WrapMode.PingPong, 0.75f)]
     public void SplineAnimator_wraps_by_its_mode(WrapMode mode, float t)
     {

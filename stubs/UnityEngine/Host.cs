@@ -241,7 +241,7 @@ namespace UnityEngine
         public static float deltaTime { get { return inFixed ? fixedDeltaTime : timeScale / 60f; } }
     }
 
-    public enum RuntimePlatform { WindowsEditor, OSXEditor, Android, IPhonePlayer }
+    public enum RuntimePlatform { WindowsEditor, Android }
 
     public static class Application
     {
@@ -268,7 +268,7 @@ namespace UnityEngine
         public const int NeverSleep = -1;
     }
 
-    public enum KeyCode { None, Escape, Space, Return }
+    public enum KeyCode { Escape, Space }
 
     public struct Touch
     {

@@ -164,8 +164,6 @@ namespace UnityEngine
             return c;
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
-
         public void SendMessage(string methodName, object value)
         {
             foreach (Component c in components.ToArray())
