@@ -105,7 +105,7 @@ public class Menu : MonoBehaviour {
         }
     }
 
-    private bool TexturedButton(Rect r, string text) {
+    protected bool TexturedButton(Rect r, string text) {
         GUI.DrawTexture(r, button);
         DrawOutline(r, text);
         return GUI.Button(r, text);

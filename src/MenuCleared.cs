@@ -29,9 +29,7 @@ public class MenuCleared : Menu {
 
         //Next
         r = new Rect (Screen.width - buttonWidth - 10, Screen.height - buttonHeight - 10 - buttonSpacing, buttonWidth, buttonHeight);
-        GUI.DrawTexture (r, button);
-        this.DrawOutline(r, "Next");
-        if (GUI.Button (r, "Next")) {
+        if (TexturedButton (r, "Next")) {
             // Every level scene shows the track of "Selected_Level", so Next goes one track on.
             util.LoadLevelInSelection("Level " + (PlayerPrefs.GetInt("Selected_Level", 1) + 1));
         }
