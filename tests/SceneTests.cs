@@ -306,7 +306,7 @@ public class SceneTests : EngineTest, System.IDisposable
 
     [Theory] // level 5 cleared: a repeat pays half, progress stays (a first clear: job 9)
     [InlineData(3, 70, 5)]
-    public void Credits_full_once_then_half_and_progress_rises(int n, int paid, int played)
+    public void A_repeat_clear_pays_half_credits_and_keeps_progress(int n, int paid, int played)
     {
         PlayerPrefs.SetInt("Levels_Played", 5);
         PlayerPrefs.SetInt("Credits", 10);
