@@ -3,8 +3,8 @@ using GoogleMobileAds.Api;
 
 
 /// <summary>
-/// All state is static, so one interstitial serves every scene; LM comes from whichever Ad ran
-/// Awake last.
+/// All state is static: each scene's Ad requests the interstitial in Start and releases it when
+/// disabled; LM comes from whichever Ad ran Awake last.
 /// </summary>
 public class Ad : MonoBehaviour
 {
@@ -22,9 +22,10 @@ public class Ad : MonoBehaviour
     //Called when Ad is closed
     private static void Interstitial_OnAdClosed(object sender, System.EventArgs e)
     {
-        // The ad is cleared before re-requesting because RequestInterstitial only builds a new ad
-        // when interstitial is null.
+        // The shown ad is destroyed and cleared before re-requesting because RequestInterstitial
+        // only builds a new ad when interstitial is null.
         HideBlackScreen();
+        interstitial.Destroy();
         interstitial = null;
         RequestInterstitial();
     }
@@ -34,13 +35,16 @@ public class Ad : MonoBehaviour
 
     void OnDisable()
     {
-        //Unsubscribe from events once Game is over
+        //Unsubscribe from events and release the ad once the scene is left
         if (interstitial != null)
         {
-            // Removes the same three handlers RequestInterstitial added.
+            // Removes the same three handlers RequestInterstitial added; clearing the ad lets the
+            // next scene's Start request a new one with its handlers.
             interstitial.OnAdOpening -= Interstitial_OnAdOpening;
             interstitial.OnAdClosed -= Interstitial_OnAdClosed;
             interstitial.OnAdLoaded -= Interstitial_OnAdLoaded;
+            interstitial.Destroy();
+            interstitial = null;
         }
     }
 

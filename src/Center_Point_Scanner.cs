@@ -37,9 +37,13 @@ public class Center_Point_Scanner : MonoBehaviour
         {
             transform.Translate(0f, 0f, (Speed * Time.deltaTime));
 
-            // A hit either opens the span or pushes its far end further.
-            if (Physics.Raycast(transform.position, Vector3.down, out H))
+            // A hit either opens the span or pushes its far end further. A miss leaves H as the
+            // last hit.
+            RaycastHit Hit;
+            if (Physics.Raycast(transform.position, Vector3.down, out Hit))
             {
+                H = Hit;
+
                 if (!Edge_Started)
                 {
                     Edge_Started = true;

@@ -36,9 +36,10 @@ public class Edge_Scanner : MonoBehaviour
                     PlayerPrefs.SetFloat("Y_" + Obj[Current_Obj].name, H.point.y);
                     PlayerPrefs.SetFloat("Z_" + Obj[Current_Obj].name, H.point.z);
 
-                    // Scanning stops after each hit; the next object needs Start_Scaning set
-                    // again.
+                    // Scanning stops after each hit and the edge is cleared; the next object
+                    // needs Start_Scaning set again.
                     Start_Scaning = false;
+                    Found_Edge = false;
 
                     Current_Obj++;
 

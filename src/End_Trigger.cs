@@ -27,10 +27,10 @@ public class End_Trigger : MonoBehaviour
             CUI.GetComponent<Input_Control>().enabled = false;
 
             GetComponent<AudioSource>().Play();
-            // The applause plays one second after the trigger's own sound. It uses a separate
-            // spawned object because this one is deactivated next.
+            // The applause plays one second after the trigger's own sound, from a separate
+            // spawned object. Only the collider is switched off, so the sound plays on.
             Invoke("Play_Applause", 1f);
-            gameObject.SetActive(false);
+            GetComponent<Collider>().enabled = false;
         }
     }
 

@@ -8,13 +8,15 @@ public class Extract_Child : MonoBehaviour
 {
     void Update()
     {
-        GameObject Obj = FindObjectOfType<MeshRenderer>().gameObject;
+        MeshRenderer Renderer = FindObjectOfType<MeshRenderer>();
 
-        Obj.transform.SetParent(null);
-        Obj.SetActive(false);
-
-        if (Obj)
+        if (Renderer)
         {
+            GameObject Obj = Renderer.gameObject;
+
+            Obj.transform.SetParent(null);
+            Obj.SetActive(false);
+
             DestroyImmediate(gameObject);
         }
     }

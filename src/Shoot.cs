@@ -20,6 +20,8 @@ public class Shoot : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
+        // Nothing to read before Setup has found the joystick.
+        if (js == null) return;
         // Sends Click once per tap; clicked blocks repeats until the tap ends.
         if (inputControl != null && js.tapCount > 0 && clicked ==false)
         {

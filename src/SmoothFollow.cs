@@ -74,14 +74,14 @@ public class SmoothFollow : MonoBehaviour
     public void SetTarget(int i, float d, float h) {
         // An index outside targets is ignored and nothing changes.
         if(i<targets.Length && i>=0) {
-            // With no previous target the camera snaps instead of swinging in from wherever it
-            // was.
+            distance = d;
+            height = h;
+            // With no previous target the camera snaps, at the new distance and height, instead
+            // of swinging in from wherever it was.
             if(target == null) {
                 InstantLookAt(targets[i]);
             }
             target = targets[i];
-            distance = d;
-            height = h;
         } 
     }
     public void SetTarget(Transform t, float d, float h) {

@@ -20,11 +20,11 @@ public class SplineAnimator : MonoBehaviour {
 
         /*setting the obj position and rotation*/
         transform.position = spline.GetPositionOnSpline(
-            WrapValue(passedTime + offSet*Time.deltaTime, 0, 1, wrapMode)
+            WrapValue(passedTime + offSet, 0, 1, wrapMode)
             );
 
         transform.rotation = spline.GetOrientationOnSpline(
-            WrapValue(passedTime + offSet * Time.deltaTime, 0, 1, wrapMode)
+            WrapValue(passedTime + offSet, 0, 1, wrapMode)
             );
 
 	}

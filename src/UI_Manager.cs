@@ -76,7 +76,8 @@ void Enable_Gizmos(){
 void Update(){
 		
 
-	if (Input.GetKeyUp(KeyCode.Space)) {
+	// Space completes the level only while it is in play; the panel it opens hides the in-game UI.
+	if (Input.GetKeyUp(KeyCode.Space) && Panel_In_Game_UI.activeSelf) {
 		Open_Panel_Level_Completed();
 	}
 		
@@ -185,7 +186,7 @@ void Update(){
 		PlayerPrefs.SetInt ("Credits", Total_Credits);
 		PlayerPrefs.Save ();
 
-		if (Selected_Level==50) {
+		if (Selected_Level==25) {
 			T_Level_Completed.text = "Congratulations!! \n You have completed all levels..";			
 		} else {
 			T_Level_Completed.text = "Level " + Selected_Level + " Completed";

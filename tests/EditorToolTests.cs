@@ -164,14 +164,16 @@ public class EditorToolTests : EngineTest
             Add<BoxCollider>("Ground", 0, 0, 5).size = new Vector3(4, 1, 10);
             return (Add<Edge_Scanner>("Edge", -1, 5, -2.5f), Add<Center_Point_Scanner>("Gate", 1, 5, -2.5f), Add<Set_My_Position>("Flag"));
         });
-        edge.Obj = new List<Transform> { flag.transform };
+        edge.Obj = new List<Transform> { flag.transform, edge.transform };
         center.Global_Axis = Center_Point_Scanner.Axis.Z;
         center.Prefab_Obj = Asset(new GameObject("Marker"));
         edge.Speed = center.Speed = 60; // one unit a frame: over the ground from z 0.5 to 9.5
         edge.Start_Scaning = center.Start_Scaning = true;
         Frames(20);
         Assert.Equal(5, PlayerPrefs.GetFloat("Z_Gate"), 3);
-        Assert.True(center.Scan_Completed && !center.Start_Scaning && !edge.enabled);
+        Assert.True(center.Scan_Completed && !center.Start_Scaning && edge.enabled);
+        edge.Start_Scaning = true; Frames(1); // the next object: one unit on
+        Assert.True(!edge.enabled && PlayerPrefs.GetFloat("Z_Edge") == 1.5f);
         flag.Set_Position = true; Frames(1);
         Near(-1, 0.5f, 0.5f, flag.transform.position);
     }

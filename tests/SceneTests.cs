@@ -15,7 +15,7 @@ public class SceneTests : EngineTest, System.IDisposable
 
     static void Level(int n) { PlayerPrefs.SetInt("Selected_Level", n); Load("Level " + n); }
 
-    static void Play(int n) { Level(n); H.Seconds(0.3f); } // in play, shot limit loaded
+    static void Play(int n) { Level(n); H.Seconds(0.6f); } // in play: shot limit loaded, camera settled
 
     // Check_Cam_Path ends the tour at once below level 50: the gate reads 50 as the tour starts.
     static void Tour(int n) { Level(n); PlayerPrefs.SetInt("Selected_Level", 50); H.Frames(1); PlayerPrefs.SetInt("Selected_Level", n); }
@@ -292,7 +292,8 @@ public class SceneTests : EngineTest, System.IDisposable
         Shoot(0);
         H.Seconds(1.7f);
         var um = UM;
-        Assert.True(um.Panel_Level_Completed.activeSelf && !Find("End_Trigger"));
+        var end = Find("End_Trigger");
+        Assert.True(um.Panel_Level_Completed.activeSelf && !end.GetComponent<Collider>().enabled && end.GetComponent<AudioSource>().isPlaying);
         var ic = One<Input_Control>();
         Assert.True(ic.IsCompleted && !ic.enabled);
         Assert.Equal((100, 1), (PlayerPrefs.GetInt("Credits"), PlayerPrefs.GetInt("Levels_Played")));
@@ -312,6 +313,7 @@ public class SceneTests : EngineTest, System.IDisposable
         PlayerPrefs.SetInt("Credits", 10);
         Play(n);
         Key(KeyCode.Space);
+        Key(KeyCode.Space); // the level is over: no second payment
         Assert.Equal((10 + paid, played), (PlayerPrefs.GetInt("Credits"), PlayerPrefs.GetInt("Levels_Played")));
         Assert.Equal("Level Credits +" + paid, UM.T_Level_Credits.text);
     }
@@ -351,7 +353,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Press("Next");
         H.Seconds(1.1f);
         Assert.True(PlayerPrefs.GetInt("Selected_Level") == 2 && Find("Track 2"));
-        H.Seconds(0.3f);
+        H.Seconds(0.6f);
         Key(KeyCode.Space);
         Press("Store");
         H.Seconds(0.2f);
@@ -375,6 +377,10 @@ public class SceneTests : EngineTest, System.IDisposable
         Press("Pause Restart");
         Logged("Interstitial shown: YOUR_ADMOB_INTERSTITIAL_UNIT_ID");
         Assert.True(Ad.interstitial != first && Ad.interstitial.IsLoaded() && !Find("Black_Screen"));
+        H.Seconds(1.3f); // the reloaded scene requests its own ad, so the next close still hides the screen
+        Press("Pause");
+        Press("Pause Restart");
+        Assert.True(Count("Interstitial shown: YOUR_ADMOB_INTERSTITIAL_UNIT_ID") == 2 && !Find("Black_Screen"));
     }
 
     [Fact]
@@ -398,7 +404,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Logged("Analytics screen: MainMenu");
         PlayerPrefs.SetInt("Selected_Level", 7);
         Load("Level 1");
-        H.Seconds(0.3f);
+        H.Seconds(0.6f);
         Logged("Analytics screen: Level 7");
         H.Press(KeyCode.Space);
         H.Seconds(0.4f);

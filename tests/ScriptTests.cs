@@ -129,13 +129,13 @@ public class ScriptTests : EngineTest
 
     [Theory]
     [InlineData(WrapMode.Once, 1f)]
-    [InlineData(WrapMode.Loop, 0.25f)]
-    [InlineData(WrapMode.PingPong, 0.75f)]
+    [InlineData(WrapMode.Loop, 0.75f)]
+    [InlineData(WrapMode.PingPong, 0.25f)]
     public void SplineAnimator_wraps_by_its_mode(WrapMode mode, float t)
     {
         var a = Built(() => Add<SplineAnimator>("Cam"));
-        a.spline = Line(0, 10); a.wrapMode = mode; a.passedTime = 1.23f;
-        Frames(2); // one fixed step: 1.25
+        a.spline = Line(0, 10); a.wrapMode = mode; a.passedTime = 1.23f; a.offSet = 0.5f;
+        Frames(2); // one fixed step: 1.25, plus the offset: 1.75
         Assert.Equal(a.spline.GetPositionOnSpline(t).x, a.transform.position.x, 3);
     }
 

@@ -20,6 +20,9 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = true; }
+
+        // A disabled source, or one on a deactivated object, stops playing.
+        void OnDisable() { isPlaying = false; }
     }
 
     public class AudioListener : Behaviour
