@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using H = UnityEngine.Host;
 
-// The jobs of the scenes, built by the example and driven as a player does; no script may log an error.
+// The scenes, built by the example and driven as a player does; no script may log an error.
 public class SceneTests : EngineTest, System.IDisposable
 {
     public SceneTests() { Scenes.Register(); }
@@ -60,7 +60,7 @@ public class SceneTests : EngineTest, System.IDisposable
 
     const string Dev = "OpenURL: https://play.google.com/store/apps/developer?id=RenleRio";
 
-    [Fact] // job 1
+    [Fact]
     public void Splash_loads_the_main_menu_after_its_time()
     {
         Load("Splash");
@@ -70,7 +70,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Assert.Equal("MainMenu", Application.loadedLevelName);
     }
 
-    [Fact] // job 2
+    [Fact]
     public void Main_menu_opens_screens_URLs_and_credits()
     {
         Load("MainMenu");
@@ -89,7 +89,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Assert.True(Shows("Play") && !Shows("Music by:"));
     }
 
-    [Fact] // job 3
+    [Fact]
     public void Skin_store_unlocks_selects_and_leaves()
     {
         PlayerPrefs.SetInt("Credits", 150);
@@ -126,7 +126,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Assert.True(H.Button("Unlock: 100").Enabled);
     }
 
-    [Fact] // job 4
+    [Fact]
     public void Level_selection_opens_up_to_progress_and_loads()
     {
         PlayerPrefs.SetInt("Levels_Played", 2);
@@ -160,7 +160,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Assert.Equal(1, Application.loadedLevel);
     }
 
-    [Fact] // job 5
+    [Fact]
     public void Level_start_sets_track_ball_and_shot_limit()
     {
         PlayerPrefs.SetInt("Selected_Level", 6);
@@ -185,7 +185,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Assert.False(UM.Button_Next.activeSelf);
     }
 
-    [Fact] // job 6
+    [Fact]
     public void Walkthrough_flies_the_path_Skip_eases_into_play()
     {
         Tour(2);
@@ -234,7 +234,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Assert.Equal(new[] { "Speed_Normal1436", "Speed_Double2872", "Speed_Half718", "Speed_Normal1436" }, seen);
     }
 
-    [Fact] // job 7
+    [Fact]
     public void A_shot_aims_pushes_and_counts()
     {
         Play(1);
@@ -270,7 +270,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Assert.Equal(dx != 0, H.Log.Contains(Ev + "Level Result / Level 1 Fail") && UM.T_Level_Failed.text == "Level 1 Failed");
     }
 
-    [Fact] // job 8
+    [Fact]
     public void A_fallen_ball_goes_back_to_its_last_shot()
     {
         Play(1);
@@ -285,7 +285,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Assert.Equal(Vector3.zero, ball.GetComponent<Rigidbody>().velocity);
     }
 
-    [Fact] // job 9
+    [Fact]
     public void End_trigger_completes_the_level()
     {
         Play(1);
@@ -305,7 +305,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Assert.True(applause.isPlaying);
     }
 
-    [Theory] // level 5 cleared: a repeat pays half, progress stays (a first clear: job 9)
+    [Theory] // level 5 cleared: a repeat pays half, progress stays
     [InlineData(3, 70, 5)]
     public void A_repeat_clear_pays_half_credits_and_keeps_progress(int n, int paid, int played)
     {
@@ -318,7 +318,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Assert.Equal("Level Credits +" + paid, UM.T_Level_Credits.text);
     }
 
-    [Fact] // job 10
+    [Fact]
     public void Replay_records_from_its_trigger_until_stopped()
     {
         Play(1);
@@ -335,7 +335,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Assert.Equal(n, rs.Ball_Positions.Count);
     }
 
-    [Fact] // job 11
+    [Fact]
     public void In_game_buttons_pause_and_load_scenes()
     {
         Play(1);
@@ -365,7 +365,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Assert.Equal("MainMenu", Application.loadedLevelName);
     }
 
-    [Fact] // job 12
+    [Fact]
     public void Restart_shows_interstitial_and_video_button_pulses()
     {
         Level(1);
@@ -397,7 +397,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Assert.Equal(2, Count("Scene loaded: Level 1"));
     }
 
-    [Fact] // job 13
+    [Fact]
     public void Analytics_log_screens_and_video_counts()
     {
         Load("MainMenu");
@@ -414,7 +414,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Logged(Ev + "Video Counts / Level 7 - 0");
     }
 
-    [Fact] // job 14
+    [Fact]
     public void Store_scene_buys_selects_and_leaves()
     {
         PlayerPrefs.SetInt("Credits", 120);
@@ -496,7 +496,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Assert.True(Shows("Quit"));
     }
 
-    [Fact] // job 15
+    [Fact]
     public void Audio_switch_is_saved_and_mute_icon_toggles()
     {
         H.Build(H.Scenes[1].build); // the menu's objects in scene 0, where Escape quits
@@ -521,7 +521,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Assert.Equal("Splash", Application.loadedLevelName);
     }
 
-    [Fact] // job 16
+    [Fact]
     public void Water_solution_2_is_saved_and_spawns_water()
     {
         Level(1);
@@ -538,7 +538,7 @@ public class SceneTests : EngineTest, System.IDisposable
         Assert.Equal(1, PlayerPrefs.GetInt("Solution_Number"));
     }
 
-    [Fact] // job 17
+    [Fact]
     public void Blocking_pieces_fade_once_on_and_come_back()
     {
         Level(1);
