@@ -13,9 +13,9 @@ public class Assign_Fall_Detector : MonoBehaviour
     {
         float Min = 0f;
 
-        My_Track_Objs This = GetComponent<My_Track_Objs>();
+        My_Track_Objs MTO = GetComponent<My_Track_Objs>();
 
-        foreach(GameObject I in This.My_Objs)
+        foreach(GameObject I in MTO.My_Objs)
         {
             if(I.transform.position.y < Min)
             {

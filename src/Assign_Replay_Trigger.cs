@@ -11,13 +11,13 @@ public class Assign_Replay_Trigger : MonoBehaviour
 
     void Update ()
     {
-        My_Track_Objs This = GetComponent<My_Track_Objs>();
+        My_Track_Objs MTO = GetComponent<My_Track_Objs>();
 
 
         GameObject Prefab = Instantiate(Prefab_Replay);
 
-        Prefab.transform.position = This.My_Objs[This.My_Objs.Count - 4].transform.position;
-        Prefab.transform.eulerAngles = This.My_Objs[This.My_Objs.Count - 4].transform.eulerAngles;
+        Prefab.transform.position = MTO.My_Objs[MTO.My_Objs.Count - 4].transform.position;
+        Prefab.transform.eulerAngles = MTO.My_Objs[MTO.My_Objs.Count - 4].transform.eulerAngles;
         Prefab.transform.SetParent(transform);
 
         Prefab.name = Prefab_Replay.name;

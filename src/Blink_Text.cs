@@ -8,7 +8,7 @@ public class Blink_Text : MonoBehaviour {
     public Color Col_Blank;
     public bool Start_On_Start;
 
-    private Text Im;
+    private Text Txt;
 
     private bool Activate;
     public int Dir;
@@ -20,8 +20,8 @@ public class Blink_Text : MonoBehaviour {
     {
         // Disabled until Start_Blink so Update does nothing while idle.
         enabled = false;
-        Im = GetComponent<Text>();
-        Im.color = Col_Blank;
+        Txt = GetComponent<Text>();
+        Txt.color = Col_Blank;
         if (Start_On_Start)
         {
             Start_Blink();
@@ -36,9 +36,9 @@ public class Blink_Text : MonoBehaviour {
             if(Dir == 0)
             {
                 //Lerp to Max
-                Im.color = Color.Lerp(Im.color, Max_Col, Speed * Time.deltaTime);
+                Txt.color = Color.Lerp(Txt.color, Max_Col, Speed * Time.deltaTime);
                 // Lerp only nears the target, so the direction flips within 0.05 alpha of it.
-                if(Im.color.a >= Max_Col.a - 0.05f)
+                if(Txt.color.a >= Max_Col.a - 0.05f)
                 {
                     Dir = 1;
                 }
@@ -46,8 +46,8 @@ public class Blink_Text : MonoBehaviour {
             else
             {
                 //Lerp to Min
-                Im.color = Color.Lerp(Im.color, Min_Col, Speed * Time.deltaTime);
-                if (Im.color.a <= Min_Col.a + 0.05f)
+                Txt.color = Color.Lerp(Txt.color, Min_Col, Speed * Time.deltaTime);
+                if (Txt.color.a <= Min_Col.a + 0.05f)
                 {
                     Dir = 0;
                 }
@@ -63,7 +63,7 @@ public class Blink_Text : MonoBehaviour {
     {
         Dir = 0;
         enabled = true;
-        Im.color = Min_Col;
+        Txt.color = Min_Col;
         Activate = true;
     }
 
@@ -72,6 +72,6 @@ public class Blink_Text : MonoBehaviour {
         // The text goes back to Col_Blank, not its previous colour.
         enabled = false;
         Activate = false;
-        Im.color = Col_Blank;
+        Txt.color = Col_Blank;
     }
 }
