@@ -8,7 +8,7 @@ public class Check_Cam_Path : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        Instantiated_Canvas.gameObject.SetActive(false);
+        Instantiated_Canvas.SetActive(false);
         SA.enabled = false;
         SA = GetComponent<SplineAnimator>();
         // The walkthrough starts a hundredth of a second after Start, not inside it.
@@ -17,7 +17,7 @@ public class Check_Cam_Path : MonoBehaviour {
 	
     public void Enable_Walkthrough()
     {
-        Instantiated_Canvas.gameObject.SetActive(true);
+        Instantiated_Canvas.SetActive(true);
 
             Camera.main.transform.SetParent(transform);
             Camera.main.transform.localPosition = Vector3.zero;
@@ -50,7 +50,7 @@ public class Check_Cam_Path : MonoBehaviour {
 
     public void End_Walkthrough()
     {
-        Instantiated_Canvas.gameObject.SetActive(false);
+        Instantiated_Canvas.SetActive(false);
         enabled = false;
         SA.enabled = false;
         // Hands the camera to Camera_Animation, which reparents it for play.

@@ -11,7 +11,7 @@ public class ReAssign_Objects : MonoBehaviour
         Transform Mater = GetComponentInChildren<Renderer>().transform;
         Mater.SetParent(null);
 
-        transform.SetParent(Mater.transform);
+        transform.SetParent(Mater);
 
         transform.localPosition = new Vector3(-1.5f, 0f, 0f);
 
