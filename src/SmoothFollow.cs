@@ -54,8 +54,8 @@ public class SmoothFollow : MonoBehaviour
 
     public void InstantLookAt(Transform t) {
         target = t;
-        float tempT1 = heightDamping;
-        float tempT2 = rotationDamping;
+        float tempHeightDamping = heightDamping;
+        float tempRotationDamping = rotationDamping;
 
         // Lerp clamps t to 1, so at 500 any frame time of 0.002 s or more makes the camera jump
         // straight to its goal.
@@ -64,8 +64,8 @@ public class SmoothFollow : MonoBehaviour
         // Runs once now so the snap happens before the normal damping is restored.
         LateUpdate();
 
-        heightDamping = tempT1;
-        rotationDamping = tempT2;
+        heightDamping = tempHeightDamping;
+        rotationDamping = tempRotationDamping;
     }
 
     public void SetTarget(Transform t) {
